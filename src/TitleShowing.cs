@@ -1,0 +1,24 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows this sprite only on the title screen; otherwise alpha is 0.
+/// </summary>
+public class TitleShowing : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+		if(GameStatus.currentSceneState == GameStatus.sceneState.title)
+		{
+			this.gameObject.GetComponent<SpriteRenderer> ().color = new Color(1,1,1,1);
+		}else
+		{
+			this.gameObject.GetComponent<SpriteRenderer> ().color = new Color(1,1,1,0);	
+		}
+	}
+}
