@@ -15,7 +15,7 @@ public class ChangingResolution : MonoBehaviour{
 	
 	// Update is called once per frame
 	void Update () {
-		if(GameStatus.currentSceneState == GameStatus.sceneState.entrancepage){
+		if(GameStatus.currentSceneState == GameStatus.sceneState.adjusting){
 			if(CD > 0){
 				CD -= Time.deltaTime;
 				this.gameObject.GetComponent<SpriteRenderer>().color = new Color(1f,1f,1f,1f);

@@ -128,7 +128,7 @@ public class Turnandmove : MonoBehaviour {
 		//三角函数要求的是弧度,默认输入是角度制的,需要进行一次转换.
 		//************** end ***************
 
-		if (GameStatus.currentSceneState == GameStatus.sceneState.beforelogo) {
+		if (GameStatus.currentSceneState == GameStatus.sceneState.adjusting) {
 			CD -= Time.deltaTime;
 			if (CD <= 0) {
 				// The logo phase lasts 4 seconds: alpha rises 0 -> 1 while CD goes 4 -> 3, holds
