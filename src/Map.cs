@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class Map
+public partial class Map
 {
     void Start() { }
     void Update() { }
