@@ -35,6 +35,8 @@ public class CommandReader
         SystemInfo.operatingSystemFamily = os;
         Screen.SetResolution(1920, 1080, false);
         Time.deltaTime = 1f / framesPerSecond;
+        Input.keysHeld.Clear();
+        Input.keysReleased.Clear();
         Application.urlOpened = url => output.WriteLine("open " + url);
         Application.quitRequested = () => { output.WriteLine("quit"); hasQuit = true; };
 

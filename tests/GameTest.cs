@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection.Emit;
 using UnityEngine;
 using Xunit;
 
@@ -29,15 +30,33 @@ public abstract class GameTest : IDisposable
     /// <summary>Starts the game as a new process would, keeping the save.</summary>
     protected void start(OperatingSystemFamily os)
     {
-        typeof(GameStatus).TypeInitializer.Invoke(null, null);
-        typeof(MapBank).TypeInitializer.Invoke(null, null);
+        initialize();
         game = new CommandReader(output, os);
+    }
+
+    /// <summary>Starts the game's static state afresh.</summary>
+    protected static void initialize()
+    {
+        initialize(typeof(GameStatus));
+        initialize(typeof(MapBank));
+    }
+
+    /// <summary>Runs a type initializer again: reflection's Invoke runs it only once.</summary>
+    static void initialize(Type type)
+    {
+        var method = new DynamicMethod("initialize", null, Type.EmptyTypes, type.Module, true);
+        ILGenerator il = method.GetILGenerator();
+        il.Emit(OpCodes.Call, type.TypeInitializer);
+        il.Emit(OpCodes.Ret);
+        ((Action)method.CreateDelegate(typeof(Action)))();
     }
 
     protected void run(params string[] commands)
     {
         foreach (string command in commands) game.Execute(command);
     }
+
+    protected static GameStatus.sceneState state { get { return GameStatus.currentSceneState; } }
 
     protected static MapScene scene(int id)
     {
