@@ -189,13 +189,26 @@ public class CommandReader
             frames++;
             Time.frameCount = frames;
             Vungle.deliverEvents();
-            foreach (Action update in updates) update();
+            foreach (Action update in updates) call(update);
             GUI.labels.Clear();
-            foreach (Action gui in guis) gui();
+            foreach (Action gui in guis) call(gui);
             Input.keysPressed.Clear();
             Input.keysReleased.Clear();
             Input.mousePressed = Input.mouseReleased = false;
             Input.touches = new Touch[0];
+        }
+    }
+
+    /// <summary>As the engine does, a script's exception is reported and the frame goes on.</summary>
+    void call(Action callback)
+    {
+        try
+        {
+            callback();
+        }
+        catch (Exception e)
+        {
+            output.WriteLine("error in " + callback.Method.DeclaringType.Name + "." + callback.Method.Name + ": " + e.Message);
         }
     }
 

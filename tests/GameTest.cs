@@ -25,6 +25,7 @@ public abstract class GameTest : IDisposable
     public void Dispose()
     {
         File.Delete(save);
+        Assert.DoesNotContain("error in ", output.ToString());
     }
 
     /// <summary>Starts the game as a new process would, keeping the save.</summary>

@@ -21,7 +21,8 @@ namespace UnityEngine
 
         public static Vector3 operator *(Vector3 v, float d) { return new Vector3(v.x * d, v.y * d, v.z * d); }
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
-        public override string ToString() { return "(" + x.ToString("0.##") + ", " + y.ToString("0.##") + ", " + z.ToString("0.##") + ")"; }
+        public override string ToString() { return "(" + format(x) + ", " + format(y) + ", " + format(z) + ")"; }
+        static string format(float f) { return (Math.Round(f, 2) + 0).ToString("0.##", System.Globalization.CultureInfo.InvariantCulture); }
     }
 
     public struct Quaternion
