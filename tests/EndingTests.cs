@@ -7,14 +7,8 @@ public class EndingTests : GameTest
     public void MaskCellPlaysStory39ThenTheFinalBossWhoseDefeatPlaysTheEndingAndQuits()
     {
         toScene(4);
+        toVolumeCell();
         step();
-        round("W");
-        step(2);
-        run("key A", "wait 1");
-        step(2);
-        round("W");
-        run("key D", "wait 1");
-        step(2);
         Assert.Equal(39, GameStatus.currentStoryId);
         story();
         Assert.Equal(-1.5f, game.objects["MaskManager.maskList[0]"].transform.position.z, 1);

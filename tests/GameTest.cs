@@ -105,6 +105,31 @@ public abstract class GameTest : IDisposable
         run("key " + key, "wait 2.1");
     }
 
+    /// <summary>From scene 4's start, through its fights, the airwall and the music cells to the volume cell.</summary>
+    protected void toVolumeCell()
+    {
+        step();
+        round("W");
+        step(2);
+        run("key A", "wait 1");
+        step(2);
+        round("W");
+        run("key D", "wait 1");
+        step();
+    }
+
+    /// <summary>Walks north through scene 2 or 3, winning its fights, to the start of the next scene.</summary>
+    protected void crossScene()
+    {
+        int sceneId = GameStatus.currentSceneId;
+        while (GameStatus.currentSceneId == sceneId)
+        {
+            step();
+            if (GameStatus.currentSceneState == GameStatus.sceneState.fight) round("W");
+        }
+        run("wait 1.2");
+    }
+
     /// <summary>From a new game, walks and fights through to the start of scene id.</summary>
     protected void toScene(int id)
     {
@@ -121,14 +146,6 @@ public abstract class GameTest : IDisposable
         round("W");
         step();
         run("wait 1.2");
-        for (int s = 2; s < id; s++)
-        {
-            while (GameStatus.currentSceneId == s)
-            {
-                step();
-                if (GameStatus.currentSceneState == GameStatus.sceneState.fight) round("W");
-            }
-            run("wait 1.2");
-        }
+        for (int s = 2; s < id; s++) crossScene();
     }
 }
