@@ -8,13 +8,19 @@ public class PhoneTests : GameTest
     {
         run("wait 2", "touch 0.5 0.5", "wait 1.5", "touch 0.5 0.5", "wait 1", "touch 0.5 0.5", "wait 1", "wait 2", "touch 0.5 0.5", "wait 1.5");
         Assert.Equal(GameStatus.sceneState.fight, state);
+        loseRounds();
+        run("wait 2.5");
+        Assert.Equal(GameStatus.sceneState.gameover, state);
+    }
+
+    /// <summary>Three rounds lost by touch: the third button against the enemy's rock.</summary>
+    void loseRounds()
+    {
         for (int i = 0; i < 3; i++)
         {
             GameStatus.enemyChoice = 1;
             run("touch 0.6 0.15", "wait 2.1");
         }
-        run("wait 2.5");
-        Assert.Equal(GameStatus.sceneState.gameover, state);
     }
 
     [Fact]
@@ -41,11 +47,7 @@ public class PhoneTests : GameTest
         Assert.Equal(GameStatus.sceneState.fight, state);
         Assert.Equal("(0, 0, 33.6)", game.camera.transform.position.ToString());
 
-        for (int i = 0; i < 3; i++)
-        {
-            GameStatus.enemyChoice = 1;
-            run("touch 0.6 0.15", "wait 2.1");
-        }
+        loseRounds();
         run("wait 2.5", "touch 0.6 0.35", "wait 0.1");
         Assert.Equal(GameStatus.sceneState.gameover, state);
         Assert.Equal(15, game.objects["GameOverUI.btnList[1]"].transform.position.x);
