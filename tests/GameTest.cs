@@ -93,6 +93,19 @@ public abstract class GameTest : IDisposable
         run("wait 2", "key Return", "wait 1.5");
     }
 
+    protected void turnAround()
+    {
+        run("key A", "wait 1", "key A", "wait 1");
+    }
+
+    /// <summary>Starts the game again and continues the save from the title.</summary>
+    protected void continueGame()
+    {
+        start(OperatingSystemFamily.Windows);
+        toTitle();
+        run("key Return", "wait 1.1");
+    }
+
     protected void step(int count = 1)
     {
         for (int i = 0; i < count; i++) run("key W", "wait 1");

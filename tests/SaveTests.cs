@@ -19,9 +19,7 @@ public class SaveTests : GameTest
         step();
         Assert.Equal(4, PlayerPrefs.GetInt("_row"));
 
-        start(OperatingSystemFamily.Windows);
-        toTitle();
-        run("key Return", "wait 1.1");
+        continueGame();
         Assert.Equal(GameStatus.sceneState.walk, state);
         Assert.Equal(new[] { 1, 4, 3, 2, 13, 7 }, new[] { GameStatus.currentSceneId, GameStatus.currentCoordinateRow,
             GameStatus.currentCoordinateCol, GameStatus.playerHP, GameStatus.playerMP, GameStatus.currentBGMId });
@@ -29,19 +27,17 @@ public class SaveTests : GameTest
         Assert.True(GameStatus.enemyExist[1]);
         Assert.Equal("(0, 0, 52.8)", game.camera.transform.position.ToString());
         Assert.Equal(0, sprite("EnemyManager.enemyList[0]").color.a);
-        run("key A", "wait 1", "key A", "wait 1");
+        turnAround();
         step();
         Assert.Equal(GameStatus.sceneState.walk, state);
         Assert.Equal(5, GameStatus.currentCoordinateRow);
 
-        run("key A", "wait 1", "key A", "wait 1");
+        turnAround();
         step(2);
         run("key A", "wait 1");
         step();
         Assert.Equal(2, PlayerPrefs.GetInt("_gamestate"));
-        start(OperatingSystemFamily.Windows);
-        toTitle();
-        run("key Return", "wait 1.1");
+        continueGame();
         Assert.Equal(GameStatus.sceneState.prefight, state);
         Assert.Equal(1, GameStatus.currentBGMId);
         run("wait 1");

@@ -52,7 +52,7 @@ public class SoundTests : GameTest
         run("key A", "wait 1");
         step();
         Assert.Equal(3, GameStatus.currentBGMId);
-        run("key A", "wait 1", "key A", "wait 1");
+        turnAround();
         step();
         Assert.Equal(5, GameStatus.currentBGMId);
         run("key D", "wait 1", "key D", "wait 1");

@@ -33,11 +33,11 @@ public class StoryTests : GameTest
         Assert.Equal(GameStatus.sceneState.walk, state);
         Assert.False(scene(1).cellFunctionExist[7, 3]);
         step();
-        run("key A", "wait 1", "key A", "wait 1");
+        turnAround();
         step();
         Assert.Equal(GameStatus.sceneState.walk, state);
         Assert.Equal(7, GameStatus.currentCoordinateRow);
-        run("key A", "wait 1", "key A", "wait 1");
+        turnAround();
         step(2);
         Assert.Equal(3, GameStatus.currentStoryId);
         Assert.Equal(1, sprite("BarMP").color.a);
