@@ -59,7 +59,7 @@ public class EnemyManager : MonoBehaviour {
 				// the fade branch clears it once it ends.
 				if(MapBank.myMap.stageList[GameStatus.deleteEnemyBodyFlag-1].afterEventFunctionId>0){
 					ScriptAction.doScriptAction(MapBank.myMap.stageList[GameStatus.deleteEnemyBodyFlag-1].afterEventFunctionId, MapBank.myMap.stageList[GameStatus.deleteEnemyBodyFlag-1].afterEventCoef);
-					GameStatus.deleteEnemyBodyFlag = 0;
+					if(!isdeleting) GameStatus.deleteEnemyBodyFlag = 0;
 				}
 			}
 		}else{

@@ -15,6 +15,8 @@ public class FightTests : GameTest
     public void KeysAndButtonsPlayRoundsWhoseResultShowsTwoSecondsAndAWinDeletesAndSavesTheEnemy()
     {
         toFight();
+        // an after-event as well: the deleted enemy still fades out
+        MapBank.myMap.stageList[0].afterEventFunctionId = 3;
         Assert.Equal(1, sprite("FightUI.btnList[11]").color.a);
         GameStatus.enemyChoice = 1;
         run("key Q", "wait 0.1");
