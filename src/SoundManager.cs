@@ -56,9 +56,10 @@ public class SoundManager : MonoBehaviour {
 					GameStatus.musicVolume[i-1] = 1;
 					musicList[i-1].GetComponent<AudioSource>().Play();
 					GameStatus.musicPlay[i-1] = false;
+					musicFadeOut[i-1] = false;
 				}
 				if(GameStatus.musicStop[i-1]){
-					musicFadeOut[i-1] = true;
+					musicFadeOut[i-1] = i != GameStatus.currentBGMId;
 					CD[i-1] = 1f;
 					GameStatus.musicStop[i-1] = false;
 				}

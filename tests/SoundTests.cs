@@ -65,6 +65,25 @@ public class SoundTests : GameTest
     }
 
     [Fact]
+    public void ATrackPlayedAgainWhileFadingOutOrInTheFrameItStopsKeepsPlaying()
+    {
+        ScriptAction.changeBGM(4);
+        run("wait 0.1");
+        ScriptAction.changeBGM(2);
+        run("wait 0.5");
+        ScriptAction.changeBGM(4);
+        run("wait 1.1");
+        Assert.True(playing("SoundManager.musicList[3]"));
+        Assert.Equal(1, volume(4));
+        ScriptAction.changeBGM(2);
+        ScriptAction.changeBGM(4);
+        run("wait 1.1");
+        Assert.True(playing("SoundManager.musicList[3]"));
+        Assert.Equal(1, volume(4));
+        Assert.False(playing("SoundManager.musicList[1]"));
+    }
+
+    [Fact]
     public void AskingForThePlayingTrackChangesNothingAndTheVolumeIsClampedToOne()
     {
         ScriptAction.changeBGM(4);
