@@ -53,9 +53,9 @@ public class DamageUI : MonoBehaviour {
 			if(inReadMindTransing){
 			CD2 -= Time.deltaTime;
 				if(CD2 > t+2.5f){
-					// CD2 is below t+3 here, so this value is negative and Unity colour alpha ends
-					// up transparent.
-					this.gameObject.GetComponent<SpriteRenderer>().color = new Color(1f,1f,1f,(GameStatus.playerHPMAX-GameStatus.playerHP)*1f/GameStatus.playerHPMAX * (CD2-t-3)*2f);
+					// Falls from the missing-health level to transparent over the first half
+					// second.
+					this.gameObject.GetComponent<SpriteRenderer>().color = new Color(1f,1f,1f,(GameStatus.playerHPMAX-GameStatus.playerHP)*1f/GameStatus.playerHPMAX * (CD2-t-2.5f)*2f);
 				}else if(CD2 > 0.5f){
 				}else if(CD2>0){
 					this.gameObject.GetComponent<SpriteRenderer>().color = new Color(1f,1f,1f,(GameStatus.playerHPMAX-GameStatus.playerHP)*1f/GameStatus.playerHPMAX * (0.5f-CD2)*2f);

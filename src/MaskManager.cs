@@ -38,10 +38,10 @@ public class MaskManager : MonoBehaviour {
                 isDropping = false;
             }
         }
-        // The reset runs after the drop step in the same frame, so a reset sent mid-drop is
-        // overwritten on the next frame until CD runs out.
+        // The reset runs after the drop step in the same frame and ends a drop still running.
         if (GameStatus.finalBossMaskResetStart)
         {
+            isDropping = false;
             maskList[0].transform.localPosition = new Vector3(-0.23F, 0.7F, -0.5F);
             maskList[1].transform.localPosition = new Vector3(0.23F, 0.7F, -0.5F);
             GameStatus.finalBossMaskResetStart = false;
